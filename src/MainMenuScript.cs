@@ -42,6 +42,7 @@ public class MainMenuScript : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
+            btn_Exit();
         }
     }
     public void btn_Play()
