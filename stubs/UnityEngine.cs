@@ -243,11 +243,6 @@ namespace UnityEngine
             Vector3 d = a - b;
             return (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
-        }
     }
 
     public struct Quaternion
