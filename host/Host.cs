@@ -28,14 +28,11 @@ public static class Host
         int frames = 1;
         try
         {
-            if (words.Length == 0)
-            {
-            }
-            else if (words[0] == "wait")
-                frames = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / FrameTime);
-            else if (words.Length == 1)
+            if (words.Length == 1)
                 Engine.Press((KeyCode)Enum.Parse(typeof(KeyCode), words[0]));
-            else
+            else if (words.Length > 1 && words[0] == "wait")
+                frames = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / FrameTime);
+            else if (words.Length > 1)
                 Send(words);
         }
         catch (Exception e)
@@ -76,14 +73,11 @@ public static class Host
         object arg = null;
         int number;
         float real;
-        if (words.Length < 3)
-        {
-        }
-        else if (int.TryParse(words[2], out number))
+        if (words.Length > 2 && int.TryParse(words[2], out number))
             arg = number;
-        else if (float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out real))
+        else if (words.Length > 2 && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out real))
             arg = real;
-        else
+        else if (words.Length > 2)
             arg = Named(words[2]).GetComponent<Collider>();
         target.SendMessage(words[1], arg, SendMessageOptions.RequireReceiver);
     }
