@@ -133,7 +133,7 @@ public static class Scenes
         finish.gameplayPanel = gamePlay;
     }
 
-    static void Ninja(string name, float x, GameObject[] points)
+    public static void Ninja(string name, float x, GameObject[] points)
     {
         GameObject ninja = Place(Make(name, null, true), x, 10);
         ninja.tag = "NinjaAI";

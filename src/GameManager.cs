@@ -85,7 +85,7 @@ public class GameManager : MonoBehaviour {
         Time.timeScale = 1;
         GamePlay.SetActive(true);
         pausePanel.SetActive(false);
-        player.GetComponent<RadarSystem>().enabled = true;
+        player.GetComponent<RadarSystem>().enabled = Preferences.Instance.Level > 2;
 
     }
 

@@ -122,6 +122,8 @@ public class NinjaAI : MonoBehaviour {
 								}
 								
 								}}
+						// With every point taken, the enemy waits until one is released.
+						if(targetFollow){
 						float distanceToPos=Vector3.Distance(targetFollow.transform.position,transform.position);
 						// Within 2 units of its point, the enemy claims a fresh free point on the
 						// next frame.
@@ -141,6 +143,7 @@ public class NinjaAI : MonoBehaviour {
 						animation.clip=Run;
 						animation.wrapMode=WrapMode.Once;
 						animation.Play();
+						}
 						}
 			if(isAttack && player.GetComponent<Player>().isAlive){
 				var pos = player.transform.position - transform.position;
@@ -184,6 +187,9 @@ public class NinjaAI : MonoBehaviour {
 				deathOnce = true;
 				isAttack = false;
 				isAlive = false;
+				// Its point around the hero is released for the others.
+				if (targetFollow)
+					targetFollow.GetComponent<Ponit> ().Assigned = false;
 				// Removing the collider stops further sword hits from landing.
 				Destroy (gameObject.GetComponent<Collider> ());
 				StartCoroutine (wait ());

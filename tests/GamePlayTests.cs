@@ -45,6 +45,9 @@ public class GamePlayTests : GameTest
         Assert.Equal(0f, Time.timeScale);
         Play("N");
         Assert.Equal(1f, Time.timeScale);
+        PlayLevel(1, 1);
+        Play("GameManager btn_pause", "GameManager btn_resume");
+        Assert.False(Get<RadarSystem>("Player").enabled);
     }
 
     [Fact]
@@ -85,6 +88,21 @@ public class GamePlayTests : GameTest
         Assert.True(Vector3.Distance(hero.position, ninja.transform.position) < ninja.attackRange);
         Assert.Contains(ninja.animation.clip, ninja.attacks);
         Assert.True(ninja.animation.isPlaying);
+    }
+
+    [Fact]
+    public void CrowdingNinjasTakeTheFreePointsAroundTheHero()
+    {
+        Load(1);
+        GameObject[] points = Get<NinjaAI>("Ninja1").targetArroundPlayer;
+        for (int i = 1; i <= 4; i++)
+            Scenes.Ninja("Extra" + i, i * 0.25f, points);
+        Engine.Frame(0.1f);
+        Engine.Frame(0.1f);
+        Transform last = Host.Named("Extra4").transform;
+        Vector3 waiting = last.position;
+        Play("Sword OnTriggerEnter Ninja1", "Sword OnTriggerEnter Ninja1", "wait 0.5");
+        Assert.NotEqual(waiting, last.position);
     }
 
     [Fact]
