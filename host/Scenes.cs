@@ -110,7 +110,7 @@ public static class Scenes
         for (int i = 0; i < 4; i++)
         {
             points[i] = Place(Make("Point" + i, hero, true), i % 2 * 3 - 1.5f, i / 2 * 3 - 1.5f);
-            points[i].AddComponent<Ponit>();
+            points[i].AddComponent<Point>();
         }
         Sword(hero, "Sword", "NinjaAI", 50);
 

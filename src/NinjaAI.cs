@@ -111,11 +111,11 @@ public class NinjaAI : MonoBehaviour {
 						        if(!isAssigned){
 								for(int i=0;i<targetArroundPlayer.Length;i++)
 								{
-									if(!targetArroundPlayer[i].GetComponent<Ponit>().Assigned)
+									if(!targetArroundPlayer[i].GetComponent<Point>().Assigned)
 										{
 										if(targetFollow)
-												targetFollow.GetComponent<Ponit>().Assigned=false;
-												targetArroundPlayer[i].GetComponent<Ponit>().Assigned=true;
+												targetFollow.GetComponent<Point>().Assigned=false;
+												targetArroundPlayer[i].GetComponent<Point>().Assigned=true;
 												isAssigned=true;
 												targetFollow=targetArroundPlayer[i];
 															break;
@@ -189,7 +189,7 @@ public class NinjaAI : MonoBehaviour {
 				isAlive = false;
 				// Its point around the hero is released for the others.
 				if (targetFollow)
-					targetFollow.GetComponent<Ponit> ().Assigned = false;
+					targetFollow.GetComponent<Point> ().Assigned = false;
 				// Removing the collider stops further sword hits from landing.
 				Destroy (gameObject.GetComponent<Collider> ());
 				StartCoroutine (wait ());
